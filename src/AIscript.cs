@@ -79,7 +79,7 @@ public class AIscript : MonoBehaviour {
 			if (aimRect.Contains(gameObject.transform.position) || gameObject.GetComponent<Rigidbody2D>().velocity.magnitude < 0.1f )
 			{
 				
-				rectcenter.x = Random.Range(Camera.main.GetComponent<Game>().Arena.xMin + Camera.main.GetComponent<Game>().Arena.width * 0.1f , Camera.main.GetComponent<Game>().Arena.xMax - Camera.main.GetComponent<Game>().Arena.height * 0.1f) ;
+				rectcenter.x = Random.Range(Camera.main.GetComponent<Game>().Arena.xMin + Camera.main.GetComponent<Game>().Arena.width * 0.1f , Camera.main.GetComponent<Game>().Arena.xMax - Camera.main.GetComponent<Game>().Arena.width * 0.1f) ;
 				rectcenter.y = Random.Range(Camera.main.GetComponent<Game>().Arena.yMin + Camera.main.GetComponent<Game>().Arena.height * 0.1f, Camera.main.GetComponent<Game>().Arena.yMax - Camera.main.GetComponent<Game>().Arena.height * 0.1f) ;
 				
 				

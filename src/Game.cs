@@ -155,8 +155,8 @@ public class Game : MScene
         vector.y = GUICamera.orthographicSize - PauseBtn.renderer.bounds.extents.y * 1.1f;
         vector.z = 10;
         PauseBtn.gameObject.transform.localPosition = vector;
-        PauseBtn.onDown = (MButton a) => { getSound("DownSnd"); };
-        PauseBtn.onClick = (MButton a) => { getSound("UpSnd"); showPause(); };
+        PauseBtn.onDown = (MButton a) => { getSound("DownSnd").play(); };
+        PauseBtn.onClick = (MButton a) => { getSound("UpSnd").play(); showPause(); };
 
         vector = GUICamera.transform.InverseTransformPoint(GUICamera.ScreenToWorldPoint(new Vector3(Screen.width, MApplication.instance.hasBanner ? MBanner.height : 0, 0)));
         vector.x -= FootBtn.renderer.bounds.extents.x * 1.1f;
@@ -211,16 +211,16 @@ public class Game : MScene
                 playerfighter = PlayersChar.transform.parent.gameObject.GetComponent<FighterParams>();
                 RagdollToLayer(PlayersChar.transform.parent.gameObject, "Ragdoll0");
 
-                HandBtn.onDown = (MButton a) => { getSound("DownSnd"); };
+                HandBtn.onDown = (MButton a) => { getSound("DownSnd").play(); };
                 HandBtn.onClick = (MButton a) => { 
-                    getSound("UpSnd");
+                    getSound("UpSnd").play();
                     playerfighter.startarm();
                     HandBtn.gameObject.GetComponent<delayedButton>().PushTheButton();
                 };
 
-                FootBtn.onDown = (MButton a) => { getSound("DownSnd"); };
+                FootBtn.onDown = (MButton a) => { getSound("DownSnd").play(); };
                 FootBtn.onClick = (MButton a) => { 
-                    getSound("UpSnd");
+                    getSound("UpSnd").play();
                     playerfighter.startleg();
                     FootBtn.gameObject.GetComponent<delayedButton>().PushTheButton();
                 };

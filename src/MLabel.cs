@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MLabel : MUIComponent
+{
+    public string text
+    {
+        get { return GetComponent<TextMesh>().text; }
+        set { GetComponent<TextMesh>().text = value; }
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for the engine's Material: an empty handle.
+namespace UnityEngine {
+	public class Material : Object { }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the engine's TextAsset: the text of a file.
+namespace UnityEngine {
+	public class TextAsset : Object {
+		public string text { get; private set; }
+		public TextAsset(string text) { this.text = text; }
+	}
+}
