@@ -6,7 +6,7 @@ namespace UnityEngine {
 		public static void Quit() { Host.quit = true; }
 		public static void LoadLevel(string name) {
 			if (Host.levels.ContainsKey(name)) Host.level = name;
-			else Debug.Log("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			else Debug.Log("Level '" + name + "' can't be loaded.");
 		}
 	}
 }

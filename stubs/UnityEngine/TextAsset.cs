@@ -2,6 +2,6 @@
 namespace UnityEngine {
 	public class TextAsset : Object {
 		public string text { get; private set; }
-		public TextAsset(string text) { this.text = text; }
+		internal TextAsset(string text) { this.text = text; }
 	}
 }
