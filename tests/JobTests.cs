@@ -7,7 +7,7 @@ using Xunit;
 // One test a job of the game, through the start's scenes and the input a player gives.
 public class JobTests
 {
-    public static void load(string level)
+    internal static void load(string level)
     {
         Scenes.register();
         Host.quit = false;
@@ -15,7 +15,7 @@ public class JobTests
         Program.run(0.1f);
     }
 
-    public static Game game(int level)
+    internal static Game game(int level)
     {
         MApplication.instance.currentLevel = level;
         MApplication.instance.CurrentBack = level / 10;
@@ -23,18 +23,18 @@ public class JobTests
         return Camera.main.GetComponent<Game>();
     }
 
-    public static FighterParams fighter(string name)
+    internal static FighterParams fighter(string name)
     {
         return GameObject.Find(name).GetComponent<FighterParams>();
     }
 
-    public static GameObject part(FighterParams fighter, string name)
+    internal static GameObject part(FighterParams fighter, string name)
     {
         return fighter.transform.FindChild(name).gameObject;
     }
 
     // Delivers a contact as the physics engine would.
-    public static void hit(GameObject part, GameObject by, float speed)
+    internal static void hit(GameObject part, GameObject by, float speed)
     {
         Collision2D coll = new Collision2D();
         coll.gameObject = by;
@@ -44,7 +44,7 @@ public class JobTests
         part.SendMessage("OnCollisionEnter2D", coll);
     }
 
-    public static object field(object target, string name)
+    internal static object field(object target, string name)
     {
         return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
     }
