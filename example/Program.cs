@@ -24,10 +24,7 @@ public class Program
             else if (words[0] == "wait" && words.Length == 2)
                 run(number(words[1]));
             else if (words[0] == "back")
-            {
-                Host.PressKey(KeyCode.Escape);
-                run(0.1f);
-            }
+                back();
             else if (words[0] == "quit")
                 return;
             else
@@ -54,6 +51,12 @@ public class Program
     {
         for (int i = 0; i < Mathf.Max(1, (int)(seconds / 0.02f + 0.5f)) && !Host.quit; i++)
             Host.Frame();
+    }
+
+    public static void back()
+    {
+        Host.PressKey(KeyCode.Escape);
+        run(0.1f);
     }
 
     public static void hold(Vector3 point, float seconds)

@@ -61,8 +61,7 @@ public class JobTests
         Program.tap("PlayBtn");
         Assert.Equal("Levels", Application.loadedLevelName);
         load("Menu");
-        Host.PressKey(KeyCode.Escape);
-        Program.run(0.02f);
+        Program.back();
         Assert.True(Host.quit);
         Host.quit = false;
     }
@@ -97,8 +96,7 @@ public class JobTests
         Assert.Equal("Game", Application.loadedLevelName);
         Assert.Equal(0, MApplication.instance.currentLevel);
         load("Levels");
-        Host.PressKey(KeyCode.Escape);
-        Program.run(0.04f);
+        Program.back();
         Assert.Equal("Menu", Application.loadedLevelName);
     }
 
@@ -286,8 +284,7 @@ public class JobTests
         game(0);
         fighter("PlayerRagdoll").hit(1000);
         Program.run(0.1f);
-        Host.PressKey(KeyCode.Escape);
-        Program.run(0.04f);
+        Program.back();
         Assert.Equal("Levels", Application.loadedLevelName);
     }
 
@@ -307,11 +304,9 @@ public class JobTests
         Assert.False(g.pause.activeSelf);
         Program.run(3);
         Assert.NotEqual(position.y, head.position.y);
-        Host.PressKey(KeyCode.Escape);
-        Program.run(0.04f);
+        Program.back();
         Assert.True(g.pause.activeSelf);
-        Host.PressKey(KeyCode.Escape);
-        Program.run(0.04f);
+        Program.back();
         Assert.False(g.pause.activeSelf);
         Program.tap("PauseBtn");
         Program.tap("ReplayBtn");

@@ -19,9 +19,7 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original) { return Make(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Make(original, position); }
 		static Object Make(Object o, Vector3? p) {
-			Component c = o as Component;
-			GameObject g = c != null ? c.gameObject : o as GameObject;
-			if (g == null) { Object k = (Object)o.MemberwiseClone(); k.name = o.name + "(Clone)"; return k; }
+			GameObject g = (GameObject)o;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject n = g.Copy(map);
 			foreach (object v in map.Values) if (v is Component) Fix(v, map);
@@ -29,7 +27,7 @@ namespace UnityEngine {
 			n.name = g.name + "(Clone)";
 			if (p != null) n.transform.localPosition = p.Value;
 			n.SyncTree();
-			return c != null ? (Object)map[c] : n;
+			return n;
 		}
 		static void Fix(object k, Dictionary<object, object> map) {
 			object r;
