@@ -35,6 +35,8 @@ public class AIscript : MonoBehaviour {
 			temp = Random.Range(0,3);
 		if (strategy == temp)
 			timesinrow += 1;
+		else
+			timesinrow = 0;
 		strategy = temp;
 		timeforstrategy = Random.Range(2f,3f);
 		if (strategy == 0)
@@ -146,13 +148,14 @@ public class AIscript : MonoBehaviour {
 		{
 			Vector2 temp = new Vector2();
 			Vector2 tan = new Vector2(gameObject.transform.position.x - body.transform.position.x , gameObject.transform.position.y - body.transform.position.y);
-			temp.x = tan.y > 0 ? 3 : -3;
-			temp.y = tan.x * temp.x / tan.y;
+			temp.x = (tan.y > 0) == (direction == 0) ? 3 : -3;
+			temp.y = -tan.x * temp.x / tan.y;
 			float cos = 7 / temp.magnitude;
 			temp = temp * cos;
 			
 			rectcenter.x = temp.x + gameObject.transform.position.x + PlayersHead.gameObject.transform.position.x * 2;
 			rectcenter.y = temp.y + gameObject.transform.position.y + PlayersHead.gameObject.transform.position.y * 2;
+			aimRect.Set( rectcenter.x - rectwidth * 0.5f , rectcenter.y - rectheight * 0.5f , rectwidth, rectheight );
 
 		}
 		else 	

@@ -354,7 +354,7 @@ public class Game : MScene
         if (complete)
         {
             MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-            MApplication.instance.profile.maxLevel = MApplication.instance.currentLevel + 1;
+            MApplication.instance.profile.maxLevel = Mathf.Max(MApplication.instance.profile.maxLevel, MApplication.instance.currentLevel + 1);
         }
     }
 

@@ -5,11 +5,7 @@ public class Profile
     public int maxLevel
     {
         get { return PlayerPrefs.GetInt("maxLevel", 0); }
-        set
-        {
-            if (value > maxLevel)
-                PlayerPrefs.SetInt("maxLevel", value);
-        }
+        set { PlayerPrefs.SetInt("maxLevel", value); }
     }
 
     public int getStars(int level)

@@ -66,7 +66,7 @@ public class draggable : MonoBehaviour {
 		if(MApplication.instance.pause || thisgame.isfinished) {
 			isdragging = false;
 		}
-		if(Input.GetMouseButtonDown(0)) {
+		else if(Input.GetMouseButtonDown(0)) {
 			isdragging = true;
 			// A press that lands on an MButton in any listed camera cancels the drag.
 			foreach(Camera cam in this.cam) {

@@ -24,7 +24,9 @@ public class fillerScript : MonoBehaviour {
 		Rect rect = new Rect(0,0,fillWidth,Mathf.Max(0,innervalue*fillHeight));
 		// A pivot y of 0.5/innervalue, such as 2 for 0.25, sits at half the full height, so the
 		// cropped bar stays anchored like the whole sprite.
-		fill.sprite = Sprite.Create(fill.sprite.texture,rect,new Vector2(0.5f,innervalue > 0 ? 0.5f / innervalue : 0));
+		Sprite old = fill.sprite;
+		fill.sprite = Sprite.Create(old.texture,rect,new Vector2(0.5f,innervalue > 0 ? 0.5f / innervalue : 0));
+		Destroy(old);
 	}
 	void Start() {
 		fill = gameObject.GetComponent<SpriteRenderer>();

@@ -1,6 +1,6 @@
 /*
  * A pickup that shows one of three sprites and sizes its trigger collider to fit. It pulses in
- * scale and asks Game to delete it after 10 seconds or on first contact. Awake must run before
+ * scale and asks Game to delete it after 10 seconds or when a fighter first touches it. Awake must run before
  * init, because the type setter and collider sizing use curimg.
  */
 using UnityEngine;
@@ -72,6 +72,7 @@ public class prizescript : MonoBehaviour {
 		while(findroot.parent != null) {
 			findroot = findroot.parent;
 		}
+		if(findroot.gameObject.GetComponent<FighterParams>() == null) return;
 		switch(type) {
 		case 0:
 			Heal(findroot.gameObject.GetComponent<FighterParams>());

@@ -227,6 +227,8 @@ public class JobTests
         float scale = prize.transform.localScale.x;
         Program.run(0.1f);
         Assert.NotEqual(scale, prize.transform.localScale.x);
+        prize.gameObject.SendMessage("OnTriggerEnter2D", Camera.main.GetComponent<Game>().Left);
+        Assert.True(prize.gameObject.activeSelf);
         player.hit(5);
         string kind = prize.GetComponent<SpriteRenderer>().sprite.name;
         prize.gameObject.SendMessage("OnTriggerEnter2D", part(player, "leftleg").GetComponent<BoxCollider2D>());
@@ -261,6 +263,7 @@ public class JobTests
     [Fact]
     public void KnockingOutTheAIsWinsAndKnockingOutThePlayerLoses()
     {
+        MApplication.instance.profile.maxLevel = 0;
         Game g = game(0);
         fighter("PlayerRagdoll").hit(30);
         fighter("AIRagdoll").hit(1000);
@@ -268,9 +271,14 @@ public class JobTests
         Assert.True(g.finish.activeSelf);
         Assert.Equal("You win!", g.finish.GetComponent<MFinish>().label.text);
         Assert.Equal(2, MApplication.instance.profile.getStars(0));
-        Assert.True(MApplication.instance.profile.maxLevel >= 1);
+        Assert.Equal(1, MApplication.instance.profile.maxLevel);
         Program.tap("LevelsBtn");
         Assert.Equal("Levels", Application.loadedLevelName);
+        MApplication.instance.profile.maxLevel = 5;
+        game(0);
+        fighter("AIRagdoll").hit(1000);
+        Program.run(0.1f);
+        Assert.Equal(5, MApplication.instance.profile.maxLevel);
         g = game(0);
         fighter("PlayerRagdoll").hit(1000);
         Program.run(0.1f);

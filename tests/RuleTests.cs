@@ -6,16 +6,6 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
-    public void MaxLevelNeverGoesDownOnAReplay()
-    {
-        Profile profile = MApplication.instance.profile;
-        int open = profile.maxLevel + 1;
-        profile.maxLevel = open;
-        profile.maxLevel = 1;
-        Assert.Equal(open, profile.maxLevel);
-    }
-
-    [Fact]
     public void LevelFileHasThirtyLevelsWithOnePlayerAndTheirAIs()
     {
         for (int level = 0; level < 30; level++)
