@@ -1,7 +1,7 @@
 /*
  * A pickup that shows one of three sprites and sizes its trigger collider to fit. It pulses in
- * scale and asks Game to delete it after 10 seconds or when a fighter first touches it. Awake must run before
- * init, because the type setter and collider sizing use curimg.
+ * scale and asks Game to delete it after 10 seconds or when a fighter first touches it. Awake
+ * must run before init, because the type setter and collider sizing use curimg.
  */
 using UnityEngine;
 using System.Collections;
