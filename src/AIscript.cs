@@ -146,15 +146,15 @@ public class AIscript : MonoBehaviour {
 		}
 		else if (strategy == 3)
 		{
-			Vector2 temp = new Vector2();
-			Vector2 tan = new Vector2(gameObject.transform.position.x - body.transform.position.x , gameObject.transform.position.y - body.transform.position.y);
-			temp.x = (tan.y > 0) == (direction == 0) ? 3 : -3;
-			temp.y = -tan.x * temp.x / tan.y;
-			float cos = 7 / temp.magnitude;
-			temp = temp * cos;
+			Vector2 tangent = new Vector2();
+			Vector2 offset = new Vector2(gameObject.transform.position.x - body.transform.position.x , gameObject.transform.position.y - body.transform.position.y);
+			tangent.x = (offset.y > 0) == (direction == 0) ? 3 : -3;
+			tangent.y = -offset.x * tangent.x / offset.y;
+			float scale = 7 / tangent.magnitude;
+			tangent = tangent * scale;
 			
-			rectcenter.x = temp.x + gameObject.transform.position.x + PlayersHead.gameObject.transform.position.x * 2;
-			rectcenter.y = temp.y + gameObject.transform.position.y + PlayersHead.gameObject.transform.position.y * 2;
+			rectcenter.x = tangent.x + gameObject.transform.position.x + PlayersHead.transform.position.x * 2;
+			rectcenter.y = tangent.y + gameObject.transform.position.y + PlayersHead.transform.position.y * 2;
 			aimRect.Set( rectcenter.x - rectwidth * 0.5f , rectcenter.y - rectheight * 0.5f , rectwidth, rectheight );
 
 		}
