@@ -213,8 +213,7 @@ public class FighterParams : MonoBehaviour {
 		{
 			if (GetComponentInChildren<draggable>() != null)
 			{
-				var rotator = GetComponentInChildren<draggable>();
-				rotator.enabled = false;
+				GetComponentInChildren<draggable>().enabled = false;
 			}
 			if (GetComponentInChildren<AIscript>() != null)
 				GetComponentInChildren<AIscript>().enabled = false;
