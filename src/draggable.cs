@@ -75,7 +75,7 @@ public class draggable : MonoBehaviour {
 				if(!isdragging) return;
 				// A zero direction makes this a point query at the pointer, limited to layers the
 				// camera renders.
-				RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2) cam.ScreenToWorldPoint(Input.mousePosition),Vector2.zero,Mathf.Infinity,cam.cullingMask);
+				RaycastHit2D[] hits = Physics2D.RaycastAll(cam.ScreenToWorldPoint(Input.mousePosition),Vector2.zero,Mathf.Infinity,cam.cullingMask);
 				foreach(RaycastHit2D hit in hits) {
 					if(hit.collider.gameObject.GetComponent<MButton>() != null) {
 						isdragging = false;
@@ -103,23 +103,22 @@ public class draggable : MonoBehaviour {
 				isdragging = false;
 			}
 			if(!isdragging) return; 
-			Vector2 pointerpos = (Vector2) maincam.ScreenToWorldPoint(Input.mousePosition);
-			float dist = Vector2.Distance(pointerpos,(Vector2) gameObject.transform.position);
-			Vector2 gpos;
+			Vector2 pointerpos = maincam.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 force;
 			float curspeed = gameObject.rigidbody2D.velocity.magnitude;
 			// Example: with the pointer 0.5 right and 0.2 above, the force becomes (20, 8) below
 			// the speed cap and then (20, 78). At or above maxSpeed, only the constant upward 70
 			// remains.
-			gpos = new Vector2(pointerpos.x-gameObject.transform.position.x,pointerpos.y-gameObject.transform.position.y);
+			force = new Vector2(pointerpos.x-gameObject.transform.position.x,pointerpos.y-gameObject.transform.position.y);
 			if(curspeed < gameObject.transform.parent.gameObject.GetComponent<FighterParams>().maxSpeed) {
-				gpos.x = gpos.x * 40;
-				gpos.y = gpos.y * 40;
+				force.x = force.x * 40;
+				force.y = force.y * 40;
 			} else {
-				gpos.x = 0;
-				gpos.y = 0;
+				force.x = 0;
+				force.y = 0;
 			}
-			gpos.y += 70;
-			gameObject.GetComponent<Rigidbody2D>().AddForce(gpos);
+			force.y += 70;
+			gameObject.GetComponent<Rigidbody2D>().AddForce(force);
 			lr.SetPosition(0,pointerpos);
 			lr.SetPosition(1,thistransform.position);
 		}
