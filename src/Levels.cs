@@ -37,8 +37,6 @@ public class Levels : MScene
         
         float scale = Mathf.Min(width / AreaBtns[0].renderer.bounds.size.x, height / AreaBtns[0].renderer.bounds.size.y);
 
-        float sx = MApplication.instance.worldViewArea.width / 2;
-        float sy = MApplication.instance.worldViewArea.height / 2;
         for (int i = 0; i < AreaBtns.Length; i++) {
             AreaBtns[i].gameObject.transform.localScale = AreaBtns[i].gameObject.transform.localScale * scale;
             int num = i;
@@ -85,8 +83,8 @@ public class Levels : MScene
 
         btns = new List<GameObject>();
 
-        float emp = getButton("BackBtn").width * 1.1f;
-        float sw = (MApplication.instance.worldViewArea.width - emp) / cols;
+        float backBtnSize = getButton("BackBtn").width * 1.1f;
+        float sw = (MApplication.instance.worldViewArea.width - backBtnSize) / cols;
         float sh = MApplication.instance.worldViewArea.height / raws;
         for (int i = 0; i < raws; i++)
         {
@@ -96,8 +94,6 @@ public class Levels : MScene
                 float y = MApplication.instance.worldViewArea.yMax - sh * (i + 0.5f);
 
                 GameObject go = Instantiate(tile, new Vector3(x, y, 0), Quaternion.identity) as GameObject;
-
-                MLevelButton button = go.GetComponent(typeof(MLevelButton)) as MLevelButton;
 
                 MLabel label = go.GetComponentInChildren(typeof(MLabel)) as MLabel;
                 label.text = (i * cols + j + 1).ToString();
@@ -167,10 +163,10 @@ public class Levels : MScene
     {
         base.OnResize();
 
-        float emp = getButton("BackBtn").height * 1.1f;
+        float backBtnSize = getButton("BackBtn").height * 1.1f;
 
         float sw = MApplication.instance.worldViewArea.width / cols;
-        float sh = (MApplication.instance.worldViewArea.height - emp) / raws;
+        float sh = (MApplication.instance.worldViewArea.height - backBtnSize) / raws;
 
         for (int i = 0; i < raws; i++)
         {
@@ -181,7 +177,7 @@ public class Levels : MScene
                 MButton button = btn.GetComponent(typeof(MButton)) as MButton;
 
                 button.x = MApplication.instance.worldViewArea.x + sw * (j + 0.5f);
-                button.y = MApplication.instance.worldViewArea.yMax - emp - sh * (i + 0.5f);
+                button.y = MApplication.instance.worldViewArea.yMax - backBtnSize - sh * (i + 0.5f);
             }
         }
     }
