@@ -66,9 +66,9 @@ public class Game : MScene
         SpriteRenderer image  = prize.AddComponent<SpriteRenderer>();
         image.sortingLayerName = "main";
         prize.AddComponent<BoxCollider2D>().isTrigger = true;
-        Rigidbody2D combody = prize.AddComponent<Rigidbody2D>();
-        combody.isKinematic = true;
-        prize.GetComponent<Rigidbody2D>().gravityScale = 0;
+        Rigidbody2D body = prize.AddComponent<Rigidbody2D>();
+        body.isKinematic = true;
+        body.gravityScale = 0;
         
         prize.AddComponent<prizescript>().img = prizeimg;
         prize.SetActive(false);
@@ -79,8 +79,7 @@ public class Game : MScene
         if (prizepool.Count == 0) {
             addtopool();
         }
-        GameObject prize;
-        prize = prizepool.Pop();
+        GameObject prize = prizepool.Pop();
         prize.GetComponent<SpriteRenderer>().sortingOrder = 1;
         usingprize.Add(prize);
         prize.SetActive(true);
@@ -190,7 +189,7 @@ public class Game : MScene
         }
 
         List<ItemInfo> infoitemscopy = MApplication.instance.currentLevelInfo.items.GetRange(0, MApplication.instance.currentLevelInfo.items.Count);
-        List<ItemInfo> acceslist = new List<ItemInfo>();
+        List<ItemInfo> playeritems = new List<ItemInfo>();
 
         foreach (ItemInfo iitem in infoitemscopy)
             if (iitem.chartype == "player")
@@ -225,15 +224,15 @@ public class Game : MScene
                     FootBtn.gameObject.GetComponent<delayedButton>().PushTheButton();
                 };
 
-                acceslist.Add(iitem);
+                playeritems.Add(iitem);
             }
-        if (acceslist.Count > 0)
-            foreach (ItemInfo tmp in acceslist)
+        if (playeritems.Count > 0)
+            foreach (ItemInfo item in playeritems)
             {
-                infoitemscopy.Remove(tmp);
+                infoitemscopy.Remove(item);
             }
-        acceslist.Clear();
-        acceslist = null;
+        playeritems.Clear();
+        playeritems = null;
         
         GameObject[] AIs = new GameObject[NUM_AI];
         for (int i = 0; i < NUM_AI; i++)
@@ -247,7 +246,7 @@ public class Game : MScene
             AIs[i].transform.position = pos;
             AIs[i].SetActive(true);
             Debug.Log(i.ToString());
-            AIs[i].GetComponentInChildren<AIscript>().PlayersHead = PlayersChar.gameObject.transform.parent.FindChild("head").gameObject;
+            AIs[i].GetComponentInChildren<AIscript>().PlayersHead = PlayersChar.transform.parent.FindChild("head").gameObject;
             RagdollToLayer(AIs[i], "Ragdoll" + (i + 1).ToString());
             SetParams(AIs[i].GetComponent<FighterParams>(), 
                 true, 
@@ -458,15 +457,15 @@ public class Game : MScene
 
         if (NUM_AI <= 0 && _isfinished == false)
         {
-            int tmp = 0;
+            int stars = 0;
             float pl_hp = PlayersChar.transform.parent.GetComponent<FighterParams>().health;
             if (pl_hp > 80)
-                tmp = 3;
+                stars = 3;
             else if (pl_hp > 60)
-                tmp = 2;
+                stars = 2;
             else 
-                tmp = 1;
-            Complete(true, tmp);
+                stars = 1;
+            Complete(true, stars);
         }
         if (NUM_PLAYER <= 0 && _isfinished == false)
         {
