@@ -29,15 +29,15 @@ public class AIscript : MonoBehaviour {
 
 	public void ChangeStrategy()
 	{
-		int temp = Random.Range(1, 3);
+		int next = Random.Range(1, 3);
 		if (timesinrow >= 2)	
-		while (temp == strategy)
-			temp = Random.Range(0,3);
-		if (strategy == temp)
+		while (next == strategy)
+			next = Random.Range(0,3);
+		if (strategy == next)
 			timesinrow += 1;
 		else
 			timesinrow = 0;
-		strategy = temp;
+		strategy = next;
 		timeforstrategy = Random.Range(2f,3f);
 		if (strategy == 0)
 			Debug.Log("random");
